@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class AddMoneyTrigger : MonoBehaviour 
+{
+	public int money = 100;
+	private bool showCheckpointGUI = false;
+	public GUIStyle style;
+	
+	private bool open = false;
+	
+	void OnTriggerEnter (Collider other)
+	{
+		if(other.tag == "Player")
+		{
+			// Pays once; later entries before destruction only reshow the label.
+			if(!open)
+			{
+				GlobalValues.money += money;
+			}
+			open = true;
+			showCheckpointGUI = true;
+			Invoke("CheckpointEffectDisable", 0.5f);
+		}
+	}
+	
+	void CheckpointEffectDisable()
+	{
+		showCheckpointGUI = false;
+		// Destroyed after the label delay so the reward text can show first.
+		Destroy(gameObject);
+	}
+	
+	void OnGUI()
+	{
+		if(showCheckpointGUI)
+		{
+			GUI.Label (new Rect(Screen.width*0.2f-50,Screen.height*0.2f,300,100), "+" + money + "$", style);
+		}
+	}
+}
