@@ -35,6 +35,7 @@ public class Fly : MonoBehaviour
 			if(distanceFly >= minDistance)
 			{
 				open = true;
+				Debug.Log("Achivment: Fly");
 			}
 		}
 		else

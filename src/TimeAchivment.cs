@@ -19,6 +19,7 @@ public class TimeAchivment : MonoBehaviour
 		if( (GlobalValues.time <= time) && GlobalValues.finish )
 		{
 			 open = true;
+			Debug.Log("Achivment: Time");
 		}
 	}
 }
