@@ -37,7 +37,7 @@ namespace UnityEngine
 			}
 		}
 		
-		// Copies a GameObject with its children and components, pointing references among them at the copies.
+		// Copies a GameObject with its children and components; references among them point at the copies.
 		static public Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			List<GameObject> tree = new List<GameObject> { (GameObject)original };
@@ -68,7 +68,7 @@ namespace UnityEngine
 	{
 		static public List<GameObject> scene = new List<GameObject>();
 		public string name;
-		public string tag = "Untagged";
+		public string tag;
 		public Transform transform;
 		internal List<Component> components = new List<Component>();
 		private bool active = true;
