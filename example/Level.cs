@@ -50,6 +50,7 @@ static public class Level
 		Put("Star", 35).AddComponent<StarAchivment>();
 		Put("Finish", 45).AddComponent<FinishScript>();
 		GameObject ground = Put("Ground", 0);
+		// Fly before ControlGUI: in a restart's frame it still measures the old bike.
 		ground.AddComponent<Fly>();
 		ground.AddComponent<ControlGUI>();
 		ground.AddComponent<Timer>();
@@ -78,14 +79,14 @@ static public class Level
 				x = bike.transform.position.x;
 				from = x - 0.1f;
 			}
-			// A wheel of 0.3 m; the jump runs from 25 to 31 m, and Body turns once backwards over it.
+			// A wheel of 0.3 m; the jump runs from 25 to 31 m, and Body turns once backwards in its first 1.5 m.
 			x -= GameObject.Find("Wheel R").rigidbody.angularVelocity.z * 0.3f / 30;
 			bool air = x > 25 && x < 31;
-			float turn = 2 * (float)Math.PI * Mathf.Clamp((x - 25) / 6, 0, 1);
+			float turn = 2 * (float)Math.PI * Mathf.Clamp((x - 25) / 1.5f, 0, 1);
 			GameObject.Find("Body").rigidbody.angularVelocity = new Vector3(0, 0, (turn - turned) * 30);
 			turned = turn;
 			foreach(string name in new string[] { "Moto", "Body", "Wheel R", "Wheel F" })
-				GameObject.Find(name).transform.position = new Vector3(x, air ? 1 : 0, 0);
+				GameObject.Find(name).transform.position = new Vector3(x, 0, 0);
 			foreach(string name in new string[] { "Wheel R", "Wheel F" })
 				if(GameObject.Find(name).GetComponent<WheelCollision>().collision == air)
 					GameObject.Find(name).SendMessage(air ? "OnCollisionExit" : "OnCollisionEnter", new Collision());
