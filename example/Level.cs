@@ -50,7 +50,6 @@ static public class Level
 		Put("Star", 35).AddComponent<StarAchivment>();
 		Put("Finish", 45).AddComponent<FinishScript>();
 		GameObject ground = Put("Ground", 0);
-		// Fly before ControlGUI: in a restart's frame it still measures the old bike.
 		ground.AddComponent<Fly>();
 		ground.AddComponent<ControlGUI>();
 		ground.AddComponent<Timer>();

@@ -28,18 +28,14 @@ public class FlipAchivment : MonoBehaviour
 		if(!target)
 			return;
 		
-		// Both conditions hold for angle between -1 and 1, so the spin is added twice per frame
-		// there.
 		if(angle > -1)
 		{
-			// Accumulated per frame without deltaTime, so the flip threshold depends on frame
-			// rate.
-			angle += target.rigidbody.angularVelocity.z/360;
+			angle += target.rigidbody.angularVelocity.z*Mathf.Rad2Deg*Time.deltaTime/360;
 			
 		}
-		if(angle < 1)
+		else if(angle < 1)
 		{
-			angle += target.rigidbody.angularVelocity.z/360;
+			angle += target.rigidbody.angularVelocity.z*Mathf.Rad2Deg*Time.deltaTime/360;
 		}
 		
 		// Positive z spin counts as a backflip, negative as a frontflip; each resets angle to 0.

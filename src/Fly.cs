@@ -24,6 +24,7 @@ public class Fly : MonoBehaviour
 		{
 			WCF = GameObject.Find("Wheel F").GetComponent<WheelCollision>();
 			WCR = GameObject.Find("Wheel R").GetComponent<WheelCollision>();
+			posBack = WCR.transform.position;
 		}
 		
 		// Distance accumulates only while both wheels are airborne; it is not reset on landing.

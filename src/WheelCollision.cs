@@ -2,25 +2,22 @@ using UnityEngine;
 
 public class WheelCollision : MonoBehaviour 
 {
-	private bool c;
+	private int c;
 	public bool collision 
 	{
-		get{ return c;}
+		get{ return c > 0;}
 	}
-	/// <summary>
-	/// One flag for all contacts: leaving any collider clears it even if another is still touching.
-	/// </summary>
 	void OnCollisionEnter (Collision col)
 	{
-		c = true;
+		c++;
 	}
 	void OnCollisionExit (Collision col)
 	{
-		c = false;
+		c--;
 	}
 	void Update()
 	{
-		if(c == true)
+		if(c > 0)
 		{
 			Debug.DrawRay(transform.position, Vector3.up * 0.5f, Color.green);	
 		}

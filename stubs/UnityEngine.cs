@@ -355,6 +355,8 @@ namespace UnityEngine
 	
 	static public class Mathf
 	{
+		public const float Rad2Deg = 180 / (float)Math.PI;
+		
 		static public float Clamp(float value, float min, float max)
 		{
 			return Math.Clamp(value, min, max);

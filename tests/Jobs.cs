@@ -26,10 +26,10 @@ public class Jobs
 		Console.SetOut(log);
 	}
 	
-	static void Frames(int count)
+	static void Frames(int count, float length = 1 / 30f)
 	{
 		for(int i = 0; i < count; i++)
-			Time.Frame(1 / 30f);
+			Time.Frame(length);
 	}
 	
 	void Enter(string trigger, string by = "Moto")
@@ -56,10 +56,13 @@ public class Jobs
 		Assert.True(sound.pitch > 1);
 		Touch("Wheel R", "OnCollisionEnter");
 		Touch("Wheel F", "OnCollisionEnter");
+		Touch("Wheel F", "OnCollisionEnter");
+		Frames(1);
+		Touch("Wheel F", "OnCollisionExit");
 		Frames(1);
 		Touch("Wheel F", "OnCollisionExit");
 		Frames(40);
-		Assert.Equal(-1, front.angularVelocity.z);
+		Assert.Equal(-2, front.angularVelocity.z);
 		Assert.Equal(-30, rear.angularVelocity.z, 3);
 		Input.axes["Vertical"] = -1;
 		Input.axes["Horizontal"] = 0.5f;
@@ -142,13 +145,13 @@ public class Jobs
 	public void FlipsPayOncePer07Seconds()
 	{
 		Rigidbody body = GameObject.Find("Body").rigidbody;
-		body.angularVelocity = new Vector3(0, 0, 4 * (float)Math.PI);
+		body.angularVelocity = new Vector3(0, 0, 4.2f * (float)Math.PI);
+		Frames(20, 1 / 60f);
+		Assert.Equal(50, GlobalValues.money);
 		Frames(30);
 		Assert.Equal(60, GlobalValues.money);
-		body.angularVelocity = new Vector3();
-		Frames(6);
-		body.angularVelocity = new Vector3(0, 0, -4 * (float)Math.PI);
-		Frames(15);
+		body.angularVelocity = new Vector3(0, 0, -4.2f * (float)Math.PI);
+		Frames(25);
 		Assert.Equal(70, GlobalValues.money);
 		Assert.Equal("Backflip\n+10$\nFrontflip\n+10$\n", log.ToString());
 	}
