@@ -37,7 +37,7 @@ public class MotoControl : MonoBehaviour
 		float offset = ControlGUI.offset;
 
 		// Unfrozen every frame so braking only holds while accel stays negative.
-		rearWheel.rigidbody.freezeRotation = false;
+		rearWheel.freezeRotation = false;
 		if(accel > 0)
 		{
 			rearWheel.AddTorque(new Vector3(0, 0, -torque));
