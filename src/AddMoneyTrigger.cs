@@ -3,7 +3,7 @@ using UnityEngine;
 public class AddMoneyTrigger : MonoBehaviour 
 {
 	public int money = 100;
-	private bool showCheckpointGUI = false;
+	private bool showMoneyGUI = false;
 	public GUIStyle style;
 	
 	private bool open = false;
@@ -18,21 +18,21 @@ public class AddMoneyTrigger : MonoBehaviour
 				GlobalValues.money += money;
 			}
 			open = true;
-			showCheckpointGUI = true;
-			Invoke("CheckpointEffectDisable", 0.5f);
+			showMoneyGUI = true;
+			Invoke("MoneyEffectDisable", 0.5f);
 		}
 	}
 	
-	void CheckpointEffectDisable()
+	void MoneyEffectDisable()
 	{
-		showCheckpointGUI = false;
+		showMoneyGUI = false;
 		// Destroyed after the label delay so the reward text can show first.
 		Destroy(gameObject);
 	}
 	
 	void OnGUI()
 	{
-		if(showCheckpointGUI)
+		if(showMoneyGUI)
 		{
 			GUI.Label (new Rect(Screen.width*0.2f-50,Screen.height*0.2f,300,100), "+" + money + "$", style);
 		}
