@@ -17,7 +17,6 @@ public class Spawner : MonoBehaviour
 	
 	void Spawn()
 	{
-		int wantMoto = GlobalValues.selectMoto;
 		Vector3 pos = transform.position;
 		
 		// Checkpoint numbers start at 1, so index is number minus 1; 0 means the spawner's own
@@ -30,6 +29,6 @@ public class Spawner : MonoBehaviour
 		GlobalValues.crash = false;
 		// Destroy(null) on first spawn does nothing.
 		Destroy(bike);
-		bike = Instantiate(moto[wantMoto], pos, transform.rotation) as GameObject;
+		bike = Instantiate(moto[GlobalValues.selectMoto], pos, transform.rotation) as GameObject;
 	}
 }
