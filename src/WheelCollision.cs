@@ -2,22 +2,22 @@ using UnityEngine;
 
 public class WheelCollision : MonoBehaviour 
 {
-	private int c;
+	private int contacts;
 	public bool collision 
 	{
-		get{ return c > 0;}
+		get{ return contacts > 0;}
 	}
 	void OnCollisionEnter (Collision col)
 	{
-		c++;
+		contacts++;
 	}
 	void OnCollisionExit (Collision col)
 	{
-		c--;
+		contacts--;
 	}
 	void Update()
 	{
-		if(c > 0)
+		if(contacts > 0)
 		{
 			Debug.DrawRay(transform.position, Vector3.up * 0.5f, Color.green);	
 		}
