@@ -28,15 +28,7 @@ public class FlipAchivment : MonoBehaviour
 		if(!target)
 			return;
 		
-		if(angle > -1)
-		{
-			angle += target.rigidbody.angularVelocity.z*Mathf.Rad2Deg*Time.deltaTime/360;
-			
-		}
-		else if(angle < 1)
-		{
-			angle += target.rigidbody.angularVelocity.z*Mathf.Rad2Deg*Time.deltaTime/360;
-		}
+		angle += target.rigidbody.angularVelocity.z*Mathf.Rad2Deg*Time.deltaTime/360;
 		
 		// Positive z spin counts as a backflip, negative as a frontflip; each resets angle to 0.
 		if(angle >= 1 && back)
